@@ -124,7 +124,7 @@ namespace TopNews
             Response.ContentType = "application/json; charset=utf-8";
 
             /// @brief Write the json string to the client browser
-            Response.Write(Newtonsoft.Json.JavaScriptConvert.SerializeObject(newsItemArray));
+            Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(newsItemArray));
 
             /// @brief End the request
             Response.End();
